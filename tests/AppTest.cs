@@ -45,7 +45,7 @@ namespace Network_Place_Manager.Tests
         {
             Ui.Answer<FormEnterKey>(f =>
             {
-                Ui.Field<TextBox>(f, "txtKey1").Text = key;
+                Text(f, "txtKey1", key);
                 Ui.Click(f, "btnOk");
             });
         }
