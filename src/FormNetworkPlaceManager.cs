@@ -1557,11 +1557,13 @@ namespace Network_Place_Manager
                     }
                     fNP.NetPlaceToUpdate = np;
                     fNP.ShowDialog();
+                    fNP.Dispose();
                 }
             }
             else
             {
                 fNP.ShowDialog();
+                fNP.Dispose();
             }
         }
 
@@ -1759,6 +1761,7 @@ namespace Network_Place_Manager
             FormUserManager uMng = new FormUserManager();
             uMng.fNDM = this;
             uMng.ShowDialog();
+            uMng.Dispose();
         }
         private void ExecConnectAll()
         {
@@ -1825,6 +1828,7 @@ namespace Network_Place_Manager
 
             fMM.fNDM = this;
             fMM.ShowDialog();
+            fMM.Dispose();
         }
         #endregion
 
@@ -1843,18 +1847,21 @@ namespace Network_Place_Manager
             FormUserManager uMng = new FormUserManager();
             uMng.fNDM = this;
             uMng.ShowDialog();
+            uMng.Dispose();
         }
         private void OpenOptionsWindow()
         {
             FormOptions fOpt = new FormOptions();
             fOpt.fNDM = this;
             fOpt.ShowDialog();
+            fOpt.Dispose();
         }
         private void menuItemTools_Click(object sender, EventArgs e)
         {
             FormUserManager uMng = new FormUserManager();
             uMng.fNDM = this;
             uMng.ShowDialog();
+            uMng.Dispose();
         }
         private void menuItemExit_Click(object sender, EventArgs e)
         {
@@ -1887,6 +1894,7 @@ namespace Network_Place_Manager
             FormOptions fOpt = new FormOptions();
             fOpt.fNDM = this;
             fOpt.ShowDialog();
+            fOpt.Dispose();
         }
 
         private void MapGroup(bool inBrowse)
@@ -2101,6 +2109,10 @@ namespace Network_Place_Manager
                 e.Cancel = true;
                 this.HideWindow();
             }
+            else
+            {
+                this.notifyIconNetworkPlace.Visible = false;
+            }
         }
 
         private void addToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2124,6 +2136,7 @@ namespace Network_Place_Manager
         {
             FormAboutBox fAbout = new FormAboutBox();
             fAbout.ShowDialog();
+            fAbout.Dispose();
         }
 
         private void connectionsToolStripMenuItem_Click(object sender, EventArgs e)
@@ -2417,6 +2430,7 @@ namespace Network_Place_Manager
             FormEnterKey fEnterKey = new FormEnterKey();
             fEnterKey.fNDM = this;
             fEnterKey.ShowDialog();
+            fEnterKey.Dispose();
 
             if (String.IsNullOrEmpty(this.MyCryptKey))
             {

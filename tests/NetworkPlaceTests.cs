@@ -22,9 +22,11 @@ namespace Network_Place_Manager.Tests
                     Ui.Click(f, "btnOk");
                 });
                 Ui.Click(form, "toolStripBtnAdd");
-                // a share name already kept is refused, and the dialog stays open
+                // a share name already kept is refused, and the dialog stays open, then is disposed once closed
+                FormNetworkPlace shown = null;
                 Ui.Answer<FormNetworkPlace>(f =>
                 {
+                    shown = f;
                     Text(f, "txtShareName", Docs);
                     Ui.Click(f, "btnOk");
                     Assert.True(f.Visible);
@@ -32,6 +34,7 @@ namespace Network_Place_Manager.Tests
                 });
                 Ui.AnswerMessage("The network place " + Docs + " already exists.");
                 Ui.Click(form, "toolStripBtnAdd");
+                Assert.True(shown.IsDisposed);
                 Group team = new Group { Name = "Team" };
                 team.AddShareName(Docs);
                 form.Groups.Add(team.Name, team);

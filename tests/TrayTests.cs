@@ -61,6 +61,7 @@ namespace Network_Place_Manager.Tests
                 form.MenuType = FormNetworkPlaceManager.enMenuType.NetPlacesOnly;
                 TrayItem(form, "Exit").PerformClick();
                 Assert.True(form.IsDisposed);
+                Assert.False(form.notifyIconNetworkPlace.Visible);
             });
             Assert.Contains("<MenuType Value=\"1\" />", File.ReadAllText(SettingsPath));
         }
