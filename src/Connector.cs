@@ -52,8 +52,11 @@ namespace Network_Place_Manager
         {
         	try
         	{
-        		this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[1])).GetHicon());
-        		this.fNDM.AddMessage(this.NetPlace.ShareName);
+        		this.fNDM.Invoke((MethodInvoker)delegate
+        		{
+        			this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[1])).GetHicon());
+        			this.fNDM.AddMessage(this.NetPlace.ShareName);
+        		});
         		this.NetPlace.Users = this.fNDM.Users;
         		this.NetPlace.Map();
         		// Only reached when Map did not throw.
@@ -64,14 +67,20 @@ namespace Network_Place_Manager
         	}
         	catch(System.Exception lv_Ex)
         	{
-        		MessageBox.Show("Cannot connect network place!\nError: " + lv_Ex.Message, this.fNDM.Text + " ["+this.NetPlace.ShareName+"]", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        		this.fNDM.Invoke((MethodInvoker)delegate
+        		{
+        			MessageBox.Show("Cannot connect network place!\nError: " + lv_Ex.Message, this.fNDM.Text + " ["+this.NetPlace.ShareName+"]", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+        		});
         	}
         	finally
         	{
         		// Runs on success and failure alike, restoring icon 0 and removing the message
         		// added under the same share name.
-        		this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[0])).GetHicon());
-        		this.fNDM.RemoveMessage(this.NetPlace.ShareName);
+        		this.fNDM.Invoke((MethodInvoker)delegate
+        		{
+        			this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[0])).GetHicon());
+        			this.fNDM.RemoveMessage(this.NetPlace.ShareName);
+        		});
         	}
         }
  

@@ -73,7 +73,7 @@ namespace Network_Place_Manager.Tests
                 Ui.WaitFor(() => Connected(Docs, "bob") && Connected(Team, "alice") && Status(form) == "Ready");
                 Assert.False(Browsed("docs"));
                 Ui.Click(form, "toolStripBtnBrowse");
-                Ui.WaitFor(() => Browsed("docs") && Browsed("team"));
+                Ui.WaitFor(() => Browsed("docs") && Browsed("team") && Status(form) == "Ready");
             });
         }
     }

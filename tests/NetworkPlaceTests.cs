@@ -92,6 +92,8 @@ namespace Network_Place_Manager.Tests
                 Ui.Answer<Form>(f =>
                 {
                     Assert.Equal("Connecting... " + Bad, Status(form));
+                    // the failure is shown on the window's own thread
+                    Assert.False(form.InvokeRequired);
                     Assert.Equal("Cannot connect network place!\nError: The network path was not found.", Ui.MessageText(f));
                     f.Close();
                 });

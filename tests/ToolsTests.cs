@@ -46,7 +46,7 @@ namespace Network_Place_Manager.Tests
                 Assert.Equal("alice2", Ui.Field<ListView>(form, "lvNetworkPlaces").Items[0].SubItems[2].Text);
                 Select(form, "lvNetworkPlaces", Team);
                 Ui.Click(form, "toolStripBtnConnect");
-                Ui.WaitFor(() => Connected(Team, "alice2"));
+                Ui.WaitFor(() => Connected(Team, "alice2") && Status(form) == "Ready");
             });
         }
 
