@@ -33,7 +33,10 @@ namespace aejw
             }
             lock (Connections)
             {
-                Connections.Add(new string[] { this.ShareName, username });
+                if (!Connections.Exists(c => c[0] == this.ShareName))
+                {
+                    Connections.Add(new string[] { this.ShareName, username });
+                }
             }
         }
         public void ShowDisconnectDialog()
