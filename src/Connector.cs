@@ -54,7 +54,7 @@ namespace Network_Place_Manager
         	{
         		this.fNDM.Invoke((MethodInvoker)delegate
         		{
-        			this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[1])).GetHicon());
+        			this.fNDM.notifyIconNetworkPlace.Icon = this.GetIcon(1);
         			this.fNDM.AddMessage(this.NetPlace.ShareName);
         		});
         		this.NetPlace.Users = this.fNDM.Users;
@@ -78,10 +78,20 @@ namespace Network_Place_Manager
         		// added under the same share name.
         		this.fNDM.Invoke((MethodInvoker)delegate
         		{
-        			this.fNDM.notifyIconNetworkPlace.Icon = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[0])).GetHicon());
+        			this.fNDM.notifyIconNetworkPlace.Icon = this.GetIcon(0);
         			this.fNDM.RemoveMessage(this.NetPlace.ShareName);
         		});
         	}
+        }
+        // Each image's icon is made once and kept: Icon.FromHandle does not release the native icon that GetHicon makes.
+        private static System.Drawing.Icon[] lf_Icons = new System.Drawing.Icon[2];
+        private System.Drawing.Icon GetIcon(int inIndex)
+        {
+        	if (lf_Icons[inIndex] == null)
+        	{
+        		lf_Icons[inIndex] = System.Drawing.Icon.FromHandle(((System.Drawing.Bitmap)(this.fNDM.imageListIcons.Images[inIndex])).GetHicon());
+        	}
+        	return lf_Icons[inIndex];
         }
  
     }

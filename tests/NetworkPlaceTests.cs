@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -86,9 +87,12 @@ namespace Network_Place_Manager.Tests
                 Ui.Click(form, "toolStripBtnConnect");
                 Ui.WaitFor(() => Connected(Docs, "bob") && Status(form) == "Ready");
                 Assert.False(Browsed("docs"));
+                IntPtr icon = form.notifyIconNetworkPlace.Icon.Handle;
                 Select(form, "lvNetworkPlaces", Team);
                 Ui.Click(form, "toolStripBtnBrowse");
-                Ui.WaitFor(() => Connected(Team, "alice") && Browsed("team"));
+                Ui.WaitFor(() => Connected(Team, "alice") && Browsed("team") && Status(form) == "Ready");
+                // each connect shows the same tray icon again, not a new native one
+                Assert.Equal(icon, form.notifyIconNetworkPlace.Icon.Handle);
                 Ui.Answer<Form>(f =>
                 {
                     Assert.Equal("Connecting... " + Bad, Status(form));
