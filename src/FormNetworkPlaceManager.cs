@@ -1661,7 +1661,7 @@ namespace Network_Place_Manager
             try
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.AppStarting;
-                np = (NetworkPlace)NetworkPlaces[inShareName];
+                np = (NetworkPlace)NetworkPlaces[inShareName] ?? np;
 
                 // multithreading
                 Connector cn = new Connector();
@@ -1692,9 +1692,9 @@ namespace Network_Place_Manager
                 // Execute connection
                 foreach (DictionaryEntry de in NetworkPlaces)
                 {
-                    np = (NetworkPlace)de.Value;
-                    if (np.ShareName == inNetworkPlace)
+                    if (((NetworkPlace)de.Value).ShareName == inNetworkPlace)
                     {
+                        np = (NetworkPlace)de.Value;
                         break;
                     }
                 }
@@ -1703,7 +1703,7 @@ namespace Network_Place_Manager
                 Connector cn = new Connector();
                 cn.NetPlace = np;
                 cn.fNDM = this;
-                cn.Browse = true;
+                cn.Browse = inBrowse;
                 Thread workerThread = new Thread(cn.ExecuteConnect);
                 workerThread.Start();
             }
