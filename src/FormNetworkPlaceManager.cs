@@ -985,7 +985,7 @@ namespace Network_Place_Manager
                                     mnpGrpNetPlace.Text = mnpGrpNetPlace.Text + "\t" + alias;
                                 }
 
-                                mnpGrpNetPlace.Tag = 0; // connect item, not group
+                                mnpGrpNetPlace.Tag = TAG_PLACE; // connect item, not group
                                 mnpGrpNetPlace.Click += new EventHandler(ItemNetworkPlace_Click);
                                 mnpMG[mnpIndex] = mnpGrpNetPlace;
                                 mnpIndex++;
