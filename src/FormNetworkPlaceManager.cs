@@ -911,9 +911,7 @@ namespace Network_Place_Manager
                         notInGroup = false;
                         foreach (ListViewItem iNPlace in lvNetworkPlaces.Items)
                         {
-                            bool isInGroup = true;
-                            isInGroup = NetPlaceIsInGroup(iNPlace.SubItems[0].Text);
-                            if (!isInGroup)
+                            if (!NetPlaceIsInGroup(iNPlace.SubItems[0].Text))
                             {
                                 notInGroup = true;
                                 MenuItem mnpNetPlaces = new MenuItem();
@@ -1100,13 +1098,12 @@ namespace Network_Place_Manager
         
         public string CryptPwd2(string inPwd)
         {
-            string cryptPwd;
-            cryptPwd = inPwd;
+            string cryptPwd = inPwd;
 
             // Search the number of chars to hide
             if (inPwd.Length > 0)
             {
-                int endPwd = Convert.ToInt32(inPwd.Length / 2);
+                int endPwd = inPwd.Length / 2;
 
                 cryptPwd = cryptPwd.Substring(0, inPwd.Length - endPwd);
                 cryptPwd = cryptPwd.PadRight(inPwd.Length, '*');
@@ -1198,7 +1195,7 @@ namespace Network_Place_Manager
                             if (xmlGenSetNode.InnerXml.IndexOf("MenuType") > 0)
                             {
                                 xmlGenSetNodeItem = xmlGenSetNode["MenuType"];
-                                MenuType = (enMenuType)Convert.ToInt32(xmlGenSetNodeItem.Attributes["Value"].Value.ToString());
+                                MenuType = (enMenuType)Convert.ToInt32(xmlGenSetNodeItem.Attributes["Value"].Value);
                             }
 
                             if (xmlGenSetNode.InnerXml.IndexOf("Position") > 0)
@@ -1441,7 +1438,7 @@ namespace Network_Place_Manager
                 {
                     User us = (User)de.Value;
                     textWriter.WriteStartElement("User");
-                    textWriter.WriteAttributeString("IDSecurity", us.ID.ToString());
+                    textWriter.WriteAttributeString("IDSecurity", us.ID);
                     textWriter.WriteAttributeString("UserAlias", us.UserAlias);
                     textWriter.WriteAttributeString("Username", us.Username);
                     textWriter.WriteAttributeString("Password", ExeEncrypt(us.Password));
@@ -1460,7 +1457,7 @@ namespace Network_Place_Manager
                     for (int i = 0; i < mg.ShareName.Length; i++)
                     {
                         textWriter.WriteStartElement("ShareName");
-                        textWriter.WriteAttributeString("Value", mg.ShareName[i].ToString());
+                        textWriter.WriteAttributeString("Value", mg.ShareName[i]);
                         textWriter.WriteEndElement();
                     }
                     textWriter.WriteEndElement();
@@ -1748,7 +1745,7 @@ namespace Network_Place_Manager
                 mGroup = (Group)de.Value;
                 for (int i = 0; i < mGroup.ShareName.Length; i++)
                 {
-                    if (mGroup.ShareName[i].ToString() == inNetPlace)
+                    if (mGroup.ShareName[i] == inNetPlace)
                     {
                         mGroup.RemoveShareName(inNetPlace);
                     }
@@ -2075,24 +2072,18 @@ namespace Network_Place_Manager
                 
         private string ExeEncrypt(string inValue)
         {
-            string globalCryptKey = this.MyCryptKey;
-            string sOut;
-            sOut = cEncryptDecrypt.Encrypt(inValue, globalCryptKey, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-            return sOut;
+            return cEncryptDecrypt.Encrypt(inValue, this.MyCryptKey, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
         }
         private string ExeDecrypt(string inValue, bool addOldPassPhrase)
         {
-            string globalCryptKey, sOut;
-            sOut = "";
-            globalCryptKey = this.MyCryptKey;
+            string globalCryptKey = this.MyCryptKey;
             if (addOldPassPhrase)
             {
                 globalCryptKey = globalCryptKey + passPhrase;
             }
             try
             {
-                sOut = cEncryptDecrypt.Decrypt(inValue, globalCryptKey, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
-                return sOut;
+                return cEncryptDecrypt.Decrypt(inValue, globalCryptKey, saltValue, hashAlgorithm, passwordIterations, initVector, keySize);
             }
             catch
             {
@@ -2228,7 +2219,7 @@ namespace Network_Place_Manager
                         NetworkPlace np = (NetworkPlace)this.NetworkPlaces[item.SubItems[0].Text];
                         index = item.Index;
 
-                        RemoveNetPlaceFromGroups(np.ShareName.ToString());
+                        RemoveNetPlaceFromGroups(np.ShareName);
 
                         if (NetworkPlaces.Contains(np.ShareName))
                         {
